@@ -1,0 +1,107 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The scripts and the engine stand-in keep static state, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Plays the example's own scene through its commands, and reads what the stand-in recorded.</summary>
+public class AppTests {
+
+	public AppTests () {
+		Engine.Reset();
+		_TheGame.autoB = _TheGame.flashB = _TheGame.vibrateB = _TheGame.changeMenu = false;
+		_TheGame.MenuInt = _TheGame.ToyInt = 0;
+		ToyApp.Build();
+	}
+
+	static void Go (params string[] lines) {
+		foreach (string line in lines) {
+			ToyApp.Do(line);
+		}
+	}
+
+	/// <summary>Closes the splash, pages the menu with the buttons given and picks the toy with the last.</summary>
+	static void Open (params string[] menuButtons) {
+		Go("tap splash", "wait 1.2");
+		Go(menuButtons.Select(b => "button " + b).Append("wait 0.1").ToArray());
+	}
+
+	static GameObject Obj (string name) => GameObject.Find(name);
+
+	static string Counter => Obj("counter").GetComponent<Text>().text;
+
+	static string State (string name) => Obj(name).GetComponent<Animator>().state;
+
+	static bool Shown (string name) => Obj(name).GetComponent<Renderer>().enabled;
+
+	static int Plays (string name) => Obj(name).GetComponent<AudioSource>().plays;
+
+	static int Adverts => Engine.phone.Count(c => c == "reklama_Home_NoAdmob");
+
+	[Fact]
+	public void SplashClosesOntoTheToyMenu () {
+		Go("tap splash");
+		Assert.Equal("splashExit", State("splash"));
+		Go("wait 1.2");
+		Assert.Null(Obj("splash"));
+		Assert.NotNull(Obj("panel1"));
+		Assert.Null(Obj("panel2"));
+	}
+
+	[Fact]
+	public void ShareRateAndMoreReachThePhoneFromTheSplashAndTheMenu () {
+		Go("tap splashShare", "tap splashRate", "tap splashMore", "tap splash", "wait 1.2", "button share", "button rate", "button more");
+		Assert.Equal(new[] { "Share", "Rate", "More", "Share", "Rate", "More" }, Engine.phone);
+	}
+
+	[Fact]
+	public void PagingWrapsBothWays () {
+		Go("tap splash", "wait 1.2", "button left");
+		Assert.NotNull(Obj("panel3"));
+		Assert.Null(Obj("panel1"));
+		Go("button right");
+		Assert.NotNull(Obj("panel1"));
+		Assert.Null(Obj("panel3"));
+	}
+
+	[Fact]
+	public void AddressButtonOpensItsAddress () {
+		Go("tap splash", "wait 1.2", "button url");
+		Assert.Equal(new[] { "OpenURL https://example.com/more-toys" }, Engine.phone);
+	}
+
+	[Fact]
+	public void ToyButtonOpensThatToyAloneOnTheToyScreen () {
+		Open("left", "lampBtn");
+		Assert.Null(Obj("menu"));
+		string[] toys = { "pistolToy", "singleToy", "pistol14Toy", "ballistaToy", "bowToy", "lampToy" };
+		Assert.Equal(new[] { "lampToy" }, toys.Where(t => Obj(t) != null));
+	}
+
+	[Fact]
+	public void LampFadesInAndOutAndTheLaserToggles () {
+		Open("left", "lampBtn");
+		Go("tap lamp", "wait 0.5");
+		Assert.True(Obj("spot").GetComponent<SpriteRenderer>().color.a >= 0.9f);
+		Go("tap lamp", "wait 0.5");
+		Assert.True(Obj("spot").GetComponent<SpriteRenderer>().color.a <= 0);
+		Go("tap laser");
+		Assert.True(Shown("laser") && Shown("laserSp"));
+		Go("tap laser");
+		Assert.False(Shown("laser") || Shown("laserSp"));
+	}
+
+	[Fact]
+	public void DecorationsMoveAndTheSpiralGrows () {
+		Go("wait 2");
+		int points = Engine.objects.Count(g => g.name == "point(Clone)");
+		Go("wait 1");
+		Assert.True(points > 0 && Engine.objects.Count(g => g.name == "point(Clone)") > points);
+		Go("tap splash", "wait 2.2");
+		Assert.Equal("hexStart", State("hexDeco"));
+		Assert.True(Obj("rotor").transform.rotation.z > 0.1f);
+		Assert.True(Obj("lock").transform.rotation.x > 0.1f);
+	}
+}
