@@ -25,7 +25,7 @@ public class AppTests {
 	/// <summary>Closes the splash, pages the menu with the buttons given and picks the toy with the last.</summary>
 	static void Open (params string[] menuButtons) {
 		Go("tap splash", "wait 1.2");
-		Go(menuButtons.Select(b => "button " + b).Append("wait 0.1").ToArray());
+		Go(menuButtons.Select(b => "button " + b).ToArray());
 	}
 
 	static GameObject Obj (string name) => GameObject.Find(name);
@@ -103,5 +103,137 @@ public class AppTests {
 		Assert.Equal("hexStart", State("hexDeco"));
 		Assert.True(Obj("rotor").transform.rotation.z > 0.1f);
 		Assert.True(Obj("lock").transform.rotation.x > 0.1f);
+	}
+
+	[Fact]
+	public void PistolOpensLoadsClosesRacksFiresAndRefillsFromTheMoon () {
+		Open("pistolBtn");
+		Go("tap magacin", "tap metak", "wait 0.8");
+		Assert.Equal("1", Counter);
+		Assert.True(Shown("metakD1"));
+		Go("tap magacin", "tap repetir", "tap okidac", "wait 0.5");
+		Assert.Equal("0", Counter);
+		Assert.False(Shown("metakD1"));
+		Assert.Equal(1, Plays("shoot"));
+		Go("tap magacin", "tap moon", "wait 1.1");
+		Assert.Equal("4", Counter);
+		Assert.True(Shown("metakD4"));
+	}
+
+	[Fact]
+	public void SingleShotGunLoadsAndFires () {
+		Open("singleBtn");
+		Go("tap magacin", "tap metak", "wait 0.6");
+		Assert.Equal("1", Counter);
+		Go("tap magacin", "tap okidac", "wait 0.3");
+		Assert.Equal("0", Counter);
+		Assert.Equal(1, Plays("shoot"));
+	}
+
+	[Fact]
+	public void FourteenRoundPistolFiresAndItsMagazineDropRefills () {
+		Open("right", "pistol14Btn");
+		Go("wait 0.6");
+		Assert.Equal("14", Counter);
+		Go("tap magacin", "tap repetir", "tap okidac", "wait 0.6");
+		Assert.Equal("13", Counter);
+		Assert.Equal(1, Plays("shoot"));
+		Go("tap magacin", "wait 0.6");
+		Assert.Equal("14", Counter);
+	}
+
+	[Fact]
+	public void BallistaFiresAndReloads () {
+		Open("right", "ballistaBtn");
+		Go("wait 1.1");
+		Assert.Equal("10", Counter);
+		Go("tap repetir", "tap okidac", "wait 0.5");
+		Assert.Equal("9", Counter);
+		Assert.False(Shown("metak10"));
+		Go("tap metak", "wait 1.1");
+		Assert.Equal("10", Counter);
+		Assert.True(Shown("metak10"));
+	}
+
+	[Fact]
+	public void BowNocksDrawsAndFiresAndInAutoTheDrawNocks () {
+		Open("left", "bowBtn");
+		Go("tap arrow", "tap repetir", "wait 0.1");
+		Assert.Equal("telo", State("bow"));
+		Assert.Equal(1, Plays("arrow"));
+		Go("wait 1", "button auto", "tap repetir", "wait 0.1");
+		Assert.Equal(2, Plays("arrow"));
+	}
+
+	[Fact]
+	public void AutoFiresWithoutRackingAndFlashAndVibrateReachThePhone () {
+		Open("pistolBtn");
+		Go("button auto", "button flash", "button vibrate", "tap magacin", "tap metak", "wait 0.8", "tap magacin", "tap okidac", "wait 0.6");
+		Assert.Equal("0", Counter);
+		Assert.Equal(new[] { "Vibrate", "Flash" }, Engine.phone);
+	}
+
+	[Fact]
+	public void PistolAsksForAnAdvertOnTheSixteenthOpening () {
+		Open("pistolBtn");
+		for (int i = 0; i < 15; i++) {
+			Go("tap magacin", "tap magacin");
+		}
+		Assert.Equal(0, Adverts);
+		Go("tap magacin");
+		Assert.Equal(1, Adverts);
+	}
+
+	[Fact]
+	public void FourteenRoundPistolAsksForAnAdvertOnTheFourthDropWithANewCount () {
+		Open("right", "pistol14Btn");
+		string[] drop = { "tap magacin", "tap magacin", "wait 0.6" };
+		string[] fireAndDrop = { "tap magacin", "tap repetir", "tap okidac", "wait 0.6", "tap magacin", "wait 0.6" };
+		Go("wait 0.6");
+		Go(drop);
+		Go(fireAndDrop);
+		Go(drop);
+		Assert.Equal(0, Adverts);
+		Go(fireAndDrop);
+		Assert.Equal(1, Adverts);
+	}
+
+	[Fact]
+	public void BallistaAsksForAnAdvertOnTheThirdRefill () {
+		Open("right", "ballistaBtn");
+		string[] fireAndReload = { "wait 1.1", "tap repetir", "tap okidac", "wait 0.5", "tap metak" };
+		Go(fireAndReload);
+		Assert.Equal(0, Adverts);
+		Go(fireAndReload);
+		Go("wait 1.1");
+		Assert.Equal(1, Adverts);
+	}
+
+	[Fact]
+	public void PistolRefusesLoadsAndShotsOutsideItsRules () {
+		Open("pistolBtn");
+		Go("tap metak", "wait 0.8");
+		Assert.Equal("0", Counter);
+		Go("tap repetir", "tap okidac", "wait 0.3");
+		Assert.Equal(0, Plays("shoot"));
+		Go("tap magacin", "tap metak", "tap metak", "tap metak", "tap metak", "tap metak", "wait 0.8");
+		Assert.Equal("4", Counter);
+		Go("tap repetir", "tap okidac", "wait 0.3");
+		Assert.Equal(0, Plays("shoot"));
+		Go("tap magacin", "tap okidac", "wait 0.3", "tap okidac", "wait 0.3");
+		Assert.Equal(1, Plays("shoot"));
+		Assert.Equal("3", Counter);
+	}
+
+	[Fact]
+	public void BowReleasedOffTheStringDoesNotFire () {
+		Open("left", "bowBtn");
+		Go("tap arrow");
+		Engine.Press(Obj("repetir").transform.position);
+		Engine.Frame();
+		Engine.Release(new Vector3(-100, 0, 0));
+		Go("wait 0.1");
+		Assert.Equal(0, Plays("arrow"));
+		Assert.Equal("bow", State("repetir"));
 	}
 }

@@ -48,12 +48,8 @@ namespace UnityEngine
 		{
 			frame++;
 			Time.time = frame * step;
-			List<MonoBehaviour> scripts = objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-			foreach (MonoBehaviour b in scripts)
-			{
-				if (!b.isActiveAndEnabled) b.enabledSeen = false;
-				else if (!b.enabledSeen) { b.enabledSeen = true; b.Send("OnEnable"); }
-			}
+			Enable();
+			List<MonoBehaviour> scripts = Scripts();
 			foreach (MonoBehaviour b in scripts)
 				if (b.enabledSeen && b.isActiveAndEnabled && !b.started) { b.started = true; b.Send("Start"); }
 			if (Input.up && pressed != null && pressed.activeInHierarchy)
@@ -66,6 +62,18 @@ namespace UnityEngine
 				else if (coroutines.Contains(c) && frame >= c.frame && Time.time >= c.time - 0.001f) Advance(c);
 			}
 			Input.down = Input.up = false;
+		}
+
+		static List<MonoBehaviour> Scripts() => objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+
+		/// <summary>Scripts that have become active since they were last seen get OnEnable.</summary>
+		internal static void Enable()
+		{
+			foreach (MonoBehaviour b in Scripts())
+			{
+				if (!b.isActiveAndEnabled) b.enabledSeen = false;
+				else if (!b.enabledSeen) { b.enabledSeen = true; b.Send("OnEnable"); }
+			}
 		}
 
 		internal static void Advance(Coroutine c)

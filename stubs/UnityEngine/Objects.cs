@@ -53,6 +53,7 @@ namespace UnityEngine
 			if (activeSelf == value) return;
 			activeSelf = value;
 			Engine.Print(name, value ? "active" : "inactive");
+			Engine.Enable();
 		}
 
 		public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
