@@ -189,6 +189,7 @@ public class bowScript : MonoBehaviour
 
     void reklamaStart()
     {
+        countreklama++;
         // The request goes out once the counter is above 6, and the counter then restarts at zero.
         if (countreklama > 6)
         {

@@ -218,6 +218,7 @@ public class control2 : MonoBehaviour {
 
     void reklamaStart()
     {
+        countreklama++;
         // The request goes out once the counter is above 6, and the counter then restarts at zero.
         if (countreklama > 6)
         {

@@ -147,11 +147,8 @@ public class control3 : MonoBehaviour {
 		// brojMetaka can go below zero.
 		if (_TheGame.autoB) {
 			shootbroj++;
-			options ();
-			StartCoroutine ("shootwait");
-			repetirBool = true;
-			// options has already decremented, so slot N hides when N+1 rounds were held before
-			// the shot; at 14 left, metak1 stays hidden.
+			// Hides the image for the count held before the shot, then options lowers the count:
+			// from 14, metak1 hides first.
 			if (brojMetaka == 14) { metak1.GetComponent<Renderer> ().enabled = false; };
 			if (brojMetaka == 13) { metak2.GetComponent<Renderer> ().enabled = false; };
 			if (brojMetaka == 12) { metak3.GetComponent<Renderer> ().enabled = false; };
@@ -166,12 +163,14 @@ public class control3 : MonoBehaviour {
 			if (brojMetaka == 3) { metak12.GetComponent<Renderer> ().enabled = false; };
 			if (brojMetaka == 2) { metak13.GetComponent<Renderer> ().enabled = false; };
 			if (brojMetaka == 1) { metak14.GetComponent<Renderer> ().enabled = false; };
+			options ();
+			StartCoroutine ("shootwait");
+			repetirBool = true;
 			yield return new WaitForSeconds(0.3F);
 			StartCoroutine ("repetirwait");
 		}
 		else if (brojMetaka > 0 && !magacinBool && repetirBool) {
 			shootbroj++;
-			options ();
 			if (brojMetaka == 14) { metak1.GetComponent<Renderer> ().enabled = false; };
 			if (brojMetaka == 13) { metak2.GetComponent<Renderer> ().enabled = false; };
 			if (brojMetaka == 12) { metak3.GetComponent<Renderer> ().enabled = false; };
@@ -186,6 +185,7 @@ public class control3 : MonoBehaviour {
 			if (brojMetaka == 3) { metak12.GetComponent<Renderer> ().enabled = false; };
 			if (brojMetaka == 2) { metak13.GetComponent<Renderer> ().enabled = false; };
 			if (brojMetaka == 1) { metak14.GetComponent<Renderer> ().enabled = false; };
+			options ();
 			StartCoroutine ("shootwait");
 		}
 		yield return new WaitForSeconds(0.1F);
@@ -198,7 +198,7 @@ public class control3 : MonoBehaviour {
 		if (brojMetaka < 0) {
 			if (_TheGame.autoB) {
 				yield return new WaitForSeconds(0.5F);
-				magacinBool = false;
+				magacinBool = true;
 				Magacin ();
 			}
 		} else if (magacinBool) {

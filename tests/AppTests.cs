@@ -236,4 +236,50 @@ public class AppTests {
 		Assert.Equal(0, Plays("arrow"));
 		Assert.Equal("bow", State("repetir"));
 	}
+
+	[Fact]
+	public void SingleShotGunAsksForAnAdvertOnTheSeventhOpening () {
+		Open("singleBtn");
+		for (int i = 0; i < 6; i++) {
+			Go("tap magacin", "tap magacin");
+		}
+		Assert.Equal(0, Adverts);
+		Go("tap magacin");
+		Assert.Equal(1, Adverts);
+	}
+
+	[Fact]
+	public void BowAsksForAnAdvertOnTheSeventhManualShot () {
+		Open("left", "bowBtn");
+		for (int i = 0; i < 6; i++) {
+			Go("tap arrow", "tap repetir", "wait 1.1");
+		}
+		Assert.Equal(0, Adverts);
+		Go("tap arrow", "tap repetir", "wait 0.1");
+		Assert.Equal(1, Adverts);
+	}
+
+	[Fact]
+	public void FourteenShotsFromAFullMagazineLeaveNoRoundShown () {
+		Open("right", "pistol14Btn");
+		Go("wait 0.6", "tap magacin");
+		for (int i = 0; i < 14; i++) {
+			Go("tap repetir", "tap okidac");
+		}
+		Go("wait 0.1");
+		Assert.Equal("0", Counter);
+		Assert.DoesNotContain(Enumerable.Range(1, 14), i => Shown("metak" + i));
+	}
+
+	[Fact]
+	public void AnAutoShotPastEmptyRefillsTheFourteenRoundPistol () {
+		Open("right", "pistol14Btn");
+		Go("wait 0.6", "button auto");
+		for (int i = 0; i < 15; i++) {
+			Go("tap okidac");
+		}
+		Go("wait 1.1");
+		Assert.Equal("14", Counter);
+		Assert.True(Shown("metak1") && Shown("metak14"));
+	}
 }
