@@ -66,9 +66,13 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Scripts() => objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
-		/// <summary>Scripts that have become active since they were last seen get OnEnable.</summary>
+		/// <summary>
+		/// Scripts that have become active since they were last seen get OnEnable; not before the first
+		/// frame, so that a scene is laid out with its fields set first, as a loaded one is.
+		/// </summary>
 		internal static void Enable()
 		{
+			if (frame == 0) return;
 			foreach (MonoBehaviour b in Scripts())
 			{
 				if (!b.isActiveAndEnabled) b.enabledSeen = false;
