@@ -11,7 +11,7 @@ public class lampa : MonoBehaviour {
 
 	bool lightOn;
 	float alpha;
-	GameObject spriteTest; 
+	GameObject spot; 
 
 
 	bool laserOn;
@@ -69,29 +69,29 @@ public class lampa : MonoBehaviour {
 
 		// GameObject.Find returns only active objects, so "spot" must be active when the fade
 		// starts.
-		spriteTest = GameObject.Find ("spot");
-		alpha = spriteTest.GetComponent<SpriteRenderer>().color.a;
+		spot = GameObject.Find ("spot");
+		alpha = spot.GetComponent<SpriteRenderer>().color.a;
 		
 		// Each step takes 0.05 off alpha and waits at least one frame. From 0.9 that is about 18
 		// steps, ending at or just below zero.
 		while(alpha > 0) {
 			alpha -= 0.05f;
 			
-			spriteTest.GetComponent<SpriteRenderer>().color = new Color(100f, 100f, 100f, alpha);
+			spot.GetComponent<SpriteRenderer>().color = new Color(100f, 100f, 100f, alpha);
 			yield return new WaitForSeconds (0.01f);
 		}
 
 	}
 	IEnumerator Flash () {
 		
-		spriteTest = GameObject.Find ("spot");
-		alpha = spriteTest.GetComponent<SpriteRenderer>().color.a;
+		spot = GameObject.Find ("spot");
+		alpha = spot.GetComponent<SpriteRenderer>().color.a;
 
 		// Fades up until alpha reaches at least 0.9. From zero that takes about 18 steps of 0.05.
 		while(alpha < 0.9f) {
 			alpha += 0.05f;
 
-			spriteTest.GetComponent<SpriteRenderer>().color = new Color(100f, 100f, 100f, alpha);
+			spot.GetComponent<SpriteRenderer>().color = new Color(100f, 100f, 100f, alpha);
 			yield return new WaitForSeconds (0.01f);
 		}
 		
