@@ -75,12 +75,12 @@ public class tesTada : MonoBehaviour {
 			// Each arm places 25 points, one per frame, at radii 0 to 12 in steps of 0.5.
 			while(point < spiralLength) {
 
-				Vector2 randomPos;
+				Vector2 pointPos;
 				// The angle in radians grows with the radius, so each arm curls outward.
-				randomPos.x = pointDistance * Mathf.Cos (pointDistance + armAngle);
-				randomPos.y = pointDistance * Mathf.Sin (pointDistance + armAngle);
+				pointPos.x = pointDistance * Mathf.Cos (pointDistance + armAngle);
+				pointPos.y = pointDistance * Mathf.Sin (pointDistance + armAngle);
 				
-				Instantiate(pointObject, new Vector3(randomPos.x,randomPos.y, 0), Quaternion.identity);
+				Instantiate(pointObject, new Vector3(pointPos.x,pointPos.y, 0), Quaternion.identity);
 			
 				pointDistance = pointDistance + 0.5f;
 				
