@@ -152,7 +152,7 @@ public class control : MonoBehaviour {
     {
 
         // A round can only go in with the magazine open and fewer than four rounds loaded.
-        if (brojMetaka < 4 && magacinBool)
+        if (brojMetaka < bulletFullNum && magacinBool)
         {
             metak.GetComponent<AudioSource>().Play();
             StartCoroutine("metakwait");
@@ -295,7 +295,7 @@ public class control : MonoBehaviour {
             metakD2.GetComponent<Renderer>().enabled = true;
             metakD3.GetComponent<Renderer>().enabled = true;
             metakD4.GetComponent<Renderer>().enabled = true;
-            brojMetaka = 4;
+            brojMetaka = bulletFullNum;
 
 
             moonA.Play ("metkoviiddle");
