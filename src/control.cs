@@ -165,20 +165,21 @@ public class control : MonoBehaviour {
         // The count rises at once, but the matching round only appears half a second later.
         // Example: going from 2 to 3 shows metakD3.
         brojMetaka++;
+        int metakBroj = brojMetaka;
         yield return new WaitForSeconds(0.5f);
-        if (brojMetaka == 1 )
+        if (metakBroj == 1 )
         {
             metakD1.GetComponent<Renderer>().enabled = true;
         }
-        if (brojMetaka == 2 )
+        if (metakBroj == 2 )
         {
             metakD2.GetComponent<Renderer>().enabled = true;
         }
-        if (brojMetaka == 3 )
+        if (metakBroj == 3 )
         {
             metakD3.GetComponent<Renderer>().enabled = true;
         }
-        if (brojMetaka == 4)
+        if (metakBroj == 4)
         {
             metakD4.GetComponent<Renderer>().enabled = true;
         }
@@ -215,7 +216,11 @@ public class control : MonoBehaviour {
                 if (brojMetaka == 4) {
                     metakD4.GetComponent<Renderer>().enabled = false;
                 }
-                options();
+                // A second tap within the wait passed the check above too, so the count is
+                // checked again and the last round is spent once.
+                if (brojMetaka > 0) {
+                    options();
+                }
             }
         }
         else

@@ -128,15 +128,16 @@ public class control3 : MonoBehaviour {
 	IEnumerator metakwait()
 	{
 		metakA.Play("metakStart"); 
-		// The count goes up at once, but the round appears only after the 1.3 second animation; a
-		// second tap in that time can skip a round's display.
+		// The count goes up at once, but the round it brought appears only after the 1.3 second
+		// animation.
 		brojMetaka ++;
+		int metakBroj = brojMetaka;
 		yield return new WaitForSeconds(1.3F);
 		// Only the first four slots have a single-round reveal, matching the limit in Puni.
-		if (brojMetaka == 1) { metak1.GetComponent<Renderer>().enabled = true; };
-		if (brojMetaka == 2) { metak2.GetComponent<Renderer>().enabled = true; };
-		if (brojMetaka == 3) { metak3.GetComponent<Renderer>().enabled = true; };
-		if (brojMetaka == 4) { metak4.GetComponent<Renderer>().enabled = true; };
+		if (metakBroj == 1) { metak1.GetComponent<Renderer>().enabled = true; };
+		if (metakBroj == 2) { metak2.GetComponent<Renderer>().enabled = true; };
+		if (metakBroj == 3) { metak3.GetComponent<Renderer>().enabled = true; };
+		if (metakBroj == 4) { metak4.GetComponent<Renderer>().enabled = true; };
 		yield return new WaitForSeconds(0.2F);
 		metakA.Play("metakiddle"); 
 		

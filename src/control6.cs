@@ -77,8 +77,10 @@ public class control6 : MonoBehaviour {
 	public void Puni()
 	{
 		// Below full, a reload tap plays the whole refill sequence, not a single round.
-		if (brojMetaka < 10)
+		if (brojMetaka < 10) {
+			StopCoroutine ("Moon");
 			StartCoroutine ("Moon");
+		}
 	}
 	IEnumerator metakwait()
 	{

@@ -56,11 +56,13 @@ public class lampa : MonoBehaviour {
 
 		if(lightOn) {
 			lamp.GetComponent<SpriteRenderer>().enabled = true;
+			StopCoroutine("FlashS");
 			StartCoroutine("Flash");
 
 		}
 		else{
 			lamp.GetComponent<SpriteRenderer>().enabled = false;
+			StopCoroutine("Flash");
 			StartCoroutine("FlashS");
 		}
 	}

@@ -87,6 +87,8 @@ public class AppTests {
 		Assert.True(Obj("spot").GetComponent<SpriteRenderer>().color.a >= 0.9f);
 		Go("tap lamp", "wait 0.5");
 		Assert.True(Obj("spot").GetComponent<SpriteRenderer>().color.a <= 0);
+		Go("tap lamp", "wait 0.1", "tap lamp", "wait 1");
+		Assert.True(Obj("spot").GetComponent<SpriteRenderer>().color.a <= 0);
 		Go("tap laser");
 		Assert.True(Shown("laser") && Shown("laserSp"));
 		Go("tap laser");
@@ -171,6 +173,8 @@ public class AppTests {
 		Go("button auto", "button flash", "button vibrate", "tap magacin", "tap metak", "wait 0.8", "tap magacin", "tap okidac", "wait 0.6");
 		Assert.Equal("0", Counter);
 		Assert.Equal(new[] { "Vibrate", "Flash" }, Engine.phone);
+		Go("tap magacin", "tap metak", "wait 0.8", "tap magacin", "tap okidac", "tap okidac", "wait 0.6");
+		Assert.Equal("0", Counter);
 	}
 
 	[Fact]
